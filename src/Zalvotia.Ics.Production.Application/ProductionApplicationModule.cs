@@ -13,8 +13,8 @@ public class ProductionApplicationModule : AbpModule
 {
     public override void ConfigureServices(ServiceConfigurationContext context)
     {
-        var connectionString = context.Services.GetConfiguration().GetConnectionString("Default");
-        context.Services.AddDbContext<ProductionDbContext>(options => options.UseSqlite(connectionString));
+        context.Services.AddDbContext<ProductionDbContext>((services, options) =>
+            options.UseSqlite(services.GetRequiredService<IConfiguration>().GetConnectionString("Default")));
         context.Services.AddAutoMapperObjectMapper<ProductionApplicationModule>();
         Configure<AbpAutoMapperOptions>(options => options.AddMaps<ProductionApplicationModule>());
     }
