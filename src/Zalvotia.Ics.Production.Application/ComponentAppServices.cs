@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Application.Dtos;
-using Volo.Abp.ObjectMapping;
-using Volo.Abp.Users;
 using Zalvotia.Ics.PrefabricationYard.Enums;
 using Zalvotia.Ics.PrefabricationYard.Pedestals;
 using Zalvotia.Ics.PrefabricationYard.Pedestals.Dtos;
@@ -15,7 +13,6 @@ using Zalvotia.Ics.Production.Components.Dtos;
 using Zalvotia.Ics.Production.Enums;
 using Zalvotia.Ics.Production.Plans;
 using Zalvotia.Ics.Production.Plans.Dtos;
-using Zalvotia.Ics.ProjectManagement.Projects;
 
 namespace Zalvotia.Ics.Production.Components;
 
@@ -23,9 +20,8 @@ public class ProductionComponentAppService : ProductionAppServiceBase, IProducti
 {
     private readonly IPrefabricationYardProductionAppService _productionService;
 
-    public ProductionComponentAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService, IPrefabricationYardProductionAppService productionService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionComponentAppService(IServiceProvider serviceProvider, IPrefabricationYardProductionAppService productionService)
+        : base(serviceProvider)
     {
         _productionService = productionService;
     }
@@ -87,9 +83,8 @@ public class ProductionComponentAppService : ProductionAppServiceBase, IProducti
 /// </summary>
 public class ProductionPlanAppService : ProductionAppServiceBase, IProductionPlanAppService
 {
-    public ProductionPlanAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionPlanAppService(IServiceProvider serviceProvider)
+        : base(serviceProvider)
     {
     }
 
@@ -127,9 +122,8 @@ public class ProductionLinePlanAppService : ProductionAppServiceBase, IProductio
 {
     private readonly IPrefabricationYardPedestalAppService _pedestalService;
 
-    public ProductionLinePlanAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService, IPrefabricationYardPedestalAppService pedestalService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionLinePlanAppService(IServiceProvider serviceProvider, IPrefabricationYardPedestalAppService pedestalService)
+        : base(serviceProvider)
     {
         _pedestalService = pedestalService;
     }
@@ -152,9 +146,8 @@ public class ProductionLinePlanAppService : ProductionAppServiceBase, IProductio
 
 public class ProductionPouringAppService : ProductionAppServiceBase, IProductionPouringAppService
 {
-    public ProductionPouringAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionPouringAppService(IServiceProvider serviceProvider)
+        : base(serviceProvider)
     {
     }
 
@@ -181,9 +174,8 @@ public class ProductionPouringAppService : ProductionAppServiceBase, IProduction
 
 public class ProductionSprayCuringAppService : ProductionAppServiceBase, IProductionSprayCuringAppService
 {
-    public ProductionSprayCuringAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionSprayCuringAppService(IServiceProvider serviceProvider)
+        : base(serviceProvider)
     {
     }
 
@@ -211,9 +203,8 @@ public class ProductionSprayCuringAppService : ProductionAppServiceBase, IProduc
 
 public class ProductionInspectionAppService : ProductionAppServiceBase, IProductionInspectionAppService
 {
-    public ProductionInspectionAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionInspectionAppService(IServiceProvider serviceProvider)
+        : base(serviceProvider)
     {
     }
 

@@ -3,20 +3,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Application.Dtos;
-using Volo.Abp.ObjectMapping;
-using Volo.Abp.Users;
 using Zalvotia.Ics.Production.Components;
 using Zalvotia.Ics.Production.Enums;
 using Zalvotia.Ics.Production.PouringOrders.Dtos;
-using Zalvotia.Ics.ProjectManagement.Projects;
 
 namespace Zalvotia.Ics.Production.PouringOrders;
 
 public class ProductionPouringOrderRecordAppService : ProductionAppServiceBase, IProductionPouringOrderRecordAppService
 {
-    public ProductionPouringOrderRecordAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-        : base(dbContext, objectMapper, currentUser, projectInfoService)
+    public ProductionPouringOrderRecordAppService(IServiceProvider serviceProvider)
+        : base(serviceProvider)
     {
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Users;
@@ -17,18 +18,14 @@ namespace Zalvotia.Ics.Production;
 /// </summary>
 public abstract class ProductionAppServiceBase
 {
-    protected ProductionDbContext DbContext { get; }
-    protected IObjectMapper ObjectMapper { get; }
-    protected ICurrentUser CurrentUser { get; }
-    private readonly IProjectInfoAppService _projectInfoService;
+    protected IServiceProvider ServiceProvider { get; }
+    protected ProductionDbContext DbContext => ServiceProvider.GetRequiredService<ProductionDbContext>();
+    protected IObjectMapper ObjectMapper => ServiceProvider.GetRequiredService<IObjectMapper<ProductionApplicationModule>>();
+    protected ICurrentUser CurrentUser => ServiceProvider.GetRequiredService<ICurrentUser>();
 
-    protected ProductionAppServiceBase(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-        ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
+    protected ProductionAppServiceBase(IServiceProvider serviceProvider)
     {
-        DbContext = dbContext;
-        ObjectMapper = objectMapper;
-        CurrentUser = currentUser;
-        _projectInfoService = projectInfoService;
+        ServiceProvider = serviceProvider;
     }
 
     protected async Task<T> FindAsync<T>(Guid id) where T : class =>
@@ -36,7 +33,7 @@ public abstract class ProductionAppServiceBase
 
     protected async Task<List<ProductionComponentDto>> ToDtosAsync(IEnumerable<ProductionComponent> components)
     {
-        var projects = (await _projectInfoService.GetAllListAsync("Production")).Items;
+        var projects = (await ServiceProvider.GetRequiredService<IProjectInfoAppService>().GetAllListAsync("Production")).Items;
         return components.Select(component =>
         {
             var dto = ObjectMapper.Map<ProductionComponent, ProductionComponentDto>(component);
@@ -47,4 +44,10 @@ public abstract class ProductionAppServiceBase
 
     protected async Task<ProductionComponentDto> ToDtoAsync(ProductionComponent component) =>
         component == null ? null : (await ToDtosAsync(new[] { component }))[0];
+
+    /// <summary>
+    /// A measuring device's record may have been taken on no known component.
+    /// </summary>
+    protected async Task<ProductionComponentDto> GetComponentOrNullAsync(Guid? componentId) =>
+        await ToDtoAsync(componentId.HasValue ? await DbContext.Components.FindAsync(componentId.Value) : null);
 }

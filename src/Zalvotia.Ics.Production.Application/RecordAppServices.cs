@@ -3,40 +3,17 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Application.Dtos;
-using Volo.Abp.ObjectMapping;
-using Volo.Abp.Users;
-using Zalvotia.Ics.Production.Components;
 using Zalvotia.Ics.Production.Rebounds;
 using Zalvotia.Ics.Production.Rebounds.Dtos;
 using Zalvotia.Ics.Production.SteelBars;
 using Zalvotia.Ics.Production.SteelBars.Dtos;
-using Zalvotia.Ics.ProjectManagement.Projects;
-
-namespace Zalvotia.Ics.Production
-{
-    /// <summary>
-    /// The measuring devices' records, read only, each with the component it was taken on.
-    /// </summary>
-    public abstract class ProductionRecordAppServiceBase : ProductionAppServiceBase
-    {
-        protected ProductionRecordAppServiceBase(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-            ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-            : base(dbContext, objectMapper, currentUser, projectInfoService)
-        {
-        }
-
-        protected async Task<Components.Dtos.ProductionComponentDto> GetComponentOrNullAsync(Guid? componentId) =>
-            await ToDtoAsync(componentId.HasValue ? await DbContext.Components.FindAsync(componentId.Value) : null);
-    }
-}
 
 namespace Zalvotia.Ics.Production.SteelBars
 {
-    public class ProductionSteelBarRecordAppService : ProductionRecordAppServiceBase, IProductionSteelBarRecordAppService
+    public class ProductionSteelBarRecordAppService : ProductionAppServiceBase, IProductionSteelBarRecordAppService
     {
-        public ProductionSteelBarRecordAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-            ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-            : base(dbContext, objectMapper, currentUser, projectInfoService)
+        public ProductionSteelBarRecordAppService(IServiceProvider serviceProvider)
+            : base(serviceProvider)
         {
         }
 
@@ -60,11 +37,10 @@ namespace Zalvotia.Ics.Production.SteelBars
         }
     }
 
-    public class ProductionSteelBarRecordDetailAppService : ProductionRecordAppServiceBase, IProductionSteelBarRecordDetailAppService
+    public class ProductionSteelBarRecordDetailAppService : ProductionAppServiceBase, IProductionSteelBarRecordDetailAppService
     {
-        public ProductionSteelBarRecordDetailAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-            ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-            : base(dbContext, objectMapper, currentUser, projectInfoService)
+        public ProductionSteelBarRecordDetailAppService(IServiceProvider serviceProvider)
+            : base(serviceProvider)
         {
         }
 
@@ -79,11 +55,10 @@ namespace Zalvotia.Ics.Production.SteelBars
 
 namespace Zalvotia.Ics.Production.Rebounds
 {
-    public class ProductionReboundRecordAppService : ProductionRecordAppServiceBase, IProductionReboundRecordAppService
+    public class ProductionReboundRecordAppService : ProductionAppServiceBase, IProductionReboundRecordAppService
     {
-        public ProductionReboundRecordAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-            ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-            : base(dbContext, objectMapper, currentUser, projectInfoService)
+        public ProductionReboundRecordAppService(IServiceProvider serviceProvider)
+            : base(serviceProvider)
         {
         }
 
@@ -104,11 +79,10 @@ namespace Zalvotia.Ics.Production.Rebounds
         }
     }
 
-    public class ProductionReboundRecordDetailAppService : ProductionRecordAppServiceBase, IProductionReboundRecordDetailAppService
+    public class ProductionReboundRecordDetailAppService : ProductionAppServiceBase, IProductionReboundRecordDetailAppService
     {
-        public ProductionReboundRecordDetailAppService(ProductionDbContext dbContext, IObjectMapper<ProductionApplicationModule> objectMapper,
-            ICurrentUser currentUser, IProjectInfoAppService projectInfoService)
-            : base(dbContext, objectMapper, currentUser, projectInfoService)
+        public ProductionReboundRecordDetailAppService(IServiceProvider serviceProvider)
+            : base(serviceProvider)
         {
         }
 

@@ -209,7 +209,10 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared
         public override void ConfigureServices(ServiceConfigurationContext context)
         {
             var services = context.Services;
-            var resources = services.ExecutePreConfiguredActions<AbpMvcDataAnnotationsLocalizationOptions>().AssemblyResources;
+            var localizationOptions = services.ExecutePreConfiguredActions<AbpMvcDataAnnotationsLocalizationOptions>();
+            // The layout hands the same resources' texts to abp.localization.
+            services.AddSingleton(localizationOptions);
+            var resources = localizationOptions.AssemblyResources;
             var mvcBuilder = services.AddMvc(options => options.Filters.Add<AbpErrorFilter>())
                 .AddViewLocalization()
                 .AddDataAnnotationsLocalization(options => options.DataAnnotationLocalizerProvider = (type, factory) =>
