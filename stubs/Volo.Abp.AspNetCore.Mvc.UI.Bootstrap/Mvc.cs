@@ -25,6 +25,7 @@ using Volo.Abp.Modularity;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Settings;
 using Volo.Abp.Users;
+using Volo.Abp.VirtualFileSystem;
 
 namespace Volo.Abp.Users
 {
@@ -179,7 +180,7 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared
             };
             if (status != 0)
             {
-                context.Result = Error(context.Exception.Message, status);
+                context.Result = Error(context.HttpContext, context.Exception.Message, status);
             }
         }
 
@@ -188,7 +189,7 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared
             if (HttpMethods.IsPost(context.HttpContext.Request.Method) && !context.ModelState.IsValid)
             {
                 var message = string.Join(" ", context.ModelState.Values.SelectMany(v => v.Errors).Select(e => e.ErrorMessage));
-                context.Result = Error(message, StatusCodes.Status400BadRequest);
+                context.Result = Error(context.HttpContext, message, StatusCodes.Status400BadRequest);
             }
         }
 
@@ -200,8 +201,12 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared
         {
         }
 
-        private static ObjectResult Error(string message, int status) =>
-            new(new { error = new { message } }) { StatusCode = status };
+        private static ObjectResult Error(HttpContext httpContext, string message, int status)
+        {
+            // The header tells abp.ajax that the body holds the message to show.
+            httpContext.Response.Headers["_AbpErrorFormat"] = "true";
+            return new(new { error = new { message } }) { StatusCode = status };
+        }
     }
 
     public class AbpAspNetCoreMvcUiThemeSharedModule : AbpModule
@@ -220,6 +225,7 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Theme.Shared
             services.ExecutePreConfiguredActions(mvcBuilder);
             services.Replace(ServiceDescriptor.Singleton<IStringLocalizerFactory, JsonStringLocalizerFactory>());
             services.AddHttpContextAccessor();
+            Configure<AbpVirtualFileSystemOptions>(options => options.FileSets.AddEmbedded<AbpAspNetCoreMvcUiThemeSharedModule>());
             services.AddAuthorization();
         }
     }

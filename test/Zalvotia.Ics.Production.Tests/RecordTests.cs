@@ -66,7 +66,7 @@ public class RecordTests : ProductionTestBase
             new ProductionReboundRecord { Id = Guid.NewGuid(), DeviceNo = "RB-1" },
             new ProductionReboundRecord { Id = Guid.NewGuid(), DeviceNo = "RB-2" });
 
-        using var steelBars = JsonDocument.Parse(await GetPageAsync("/api/production/steel-bar-records?deviceNo=SB-1&recordType=Spacing"));
+        using var steelBars = JsonDocument.Parse(await GetPageAsync("/api/production/steel-bar-records?deviceNo=SB-1&recordType=0"));
         using var rebounds = JsonDocument.Parse(await GetPageAsync("/api/production/rebound-records?skipCount=1&maxResultCount=10"));
 
         Assert.Equal(1, steelBars.RootElement.GetProperty("totalCount").GetInt32());
