@@ -27,6 +27,16 @@ var production = production || {};
         { title: l('ProductionComponentCurrentState'), data: 'currentState', render: production.enumText('ProductionComponentCurrentState') }
     ];
 
+    production.recordColumns = [
+        { title: l('ProductionPouringOrderRecordComponentId'), data: 'componentNo' },
+        { title: l('ProductionPouringOrderRecordProjectId'), data: 'projectName' },
+        { title: l('ProductionPouringOrderRecordCode'), data: 'code' },
+        { title: l('ProductionPouringOrderRecordPouringTime'), data: 'pouringTime', render: production.time },
+        { title: l('ProductionPouringOrderRecordState'), data: 'state', render: production.enumText('ProductionPouringOrderCheckState') },
+        { title: l('PouringOrderRecordSecurityState'), data: 'securityState', render: production.enumText('ProductionPouringOrderCheckState') },
+        { title: l('PouringOrderRecordQualityState'), data: 'qualityState', render: production.enumText('ProductionPouringOrderCheckState') }
+    ];
+
     // Opens a modal for a row (or for the page when record is null) and reloads the table after it.
     production.openModal = function (table, url, args) {
         var modal = new abp.ModalManager(url);
@@ -38,9 +48,10 @@ var production = production || {};
     };
 
     // options: url, input (what the page adds to the filter), columns, actions [{text, url, args(record)}],
-    // checkable (a first column of checkboxes, read by production.checkedIds).
+    // checkable (a first column of checkboxes, read by production.checkedIds), filter and table (other
+    // elements than the page's #ListFilter and #ListTable, e.g. in a modal over a list page).
     production.list = function (options) {
-        var $filter = $('#ListFilter');
+        var $filter = $(options.filter || '#ListFilter');
         var table;
         var columns = [];
         if (options.checkable) {
@@ -67,7 +78,7 @@ var production = production || {};
                 }
             });
         }
-        table = $('#ListTable').DataTable(abp.libs.datatables.normalizeConfiguration({
+        table = $(options.table || '#ListTable').DataTable(abp.libs.datatables.normalizeConfiguration({
             ajax: abp.libs.datatables.createAjax(function (input) {
                 return abp.ajax({ url: options.url + '?' + $.param(input), type: 'GET' });
             }, function () {
@@ -86,5 +97,15 @@ var production = production || {};
         return $('#ListTable .list-check:checked').map(function () {
             return this.value;
         }).get();
+    };
+
+    // Opens a modal for the checked rows, their ids joined by commas.
+    production.openChecked = function (table, url) {
+        var ids = production.checkedIds();
+        if (!ids.length) {
+            abp.message.warn(l('NoRowsChecked'));
+            return;
+        }
+        production.openModal(table, url, { ids: ids.join(',') });
     };
 })();

@@ -8,6 +8,7 @@ namespace Zalvotia.Ics.ProductionCylarel.Web.Pages.ProductionCylarel.Components.
     public class DetailComponentManagementPlanViewModel
     {
         [ReadOnlyInput]
+        [DataType(DataType.Date)]
         [Display(Name = "ProductionComponentPlanTime")]
         public DateTime? PlanTime { get; set; }
         [ReadOnlyInput]
@@ -68,6 +69,7 @@ namespace Zalvotia.Ics.ProductionCylarel.Web.Pages.ProductionCylarel.Components.
 {
     public class CreateComponentLinePlanViewModel
     {
+        [Required]
         [SelectItems("ProductionPedestalList")]
         [Display(Name = "ProductionComponentPlanPedestalName")]
         public Guid PedestalId { get; set; }

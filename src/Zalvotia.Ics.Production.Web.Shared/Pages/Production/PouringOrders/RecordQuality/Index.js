@@ -1,0 +1,8 @@
+$(function () {
+    var l = abp.localization.getResource('Production');
+    production.list({
+        url: '/api/production/pouring-order-records',
+        columns: production.recordColumns,
+        actions: [{ text: l('QualityCheck'), url: '/Production/PouringOrders/RecordQuality/EditModal' }]
+    });
+});
