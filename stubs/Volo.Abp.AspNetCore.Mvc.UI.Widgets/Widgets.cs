@@ -29,7 +29,7 @@ public abstract class AbpViewComponent : ViewComponent
 
         public async Task ExecuteAsync(ViewComponentContext context)
         {
-            await context.Writer.WriteAsync($"<div class=\"abp-widget-wrapper\" data-widget-name=\"{_name}\">");
+            await context.Writer.WriteAsync($"<div class=\"abp-widget-wrapper mb-3\" data-widget-name=\"{_name}\">");
             await _view.ExecuteAsync(context);
             await context.Writer.WriteAsync("</div>");
         }

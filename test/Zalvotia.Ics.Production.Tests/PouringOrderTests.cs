@@ -146,8 +146,20 @@ public class InspectorOfOneNameTests : SecurityInspectorTests
     protected override string Expected => "Solo";
 }
 
-public class InspectorsByWholePeriodsTests : SecurityInspectorTests
+/// <summary>
+/// Today lies late in a period as long as the year's days so far: a rounded count would already give Bob.
+/// </summary>
+public class InspectorsWithinAPeriodTests : SecurityInspectorTests
 {
-    protected override Dictionary<string, string> Settings => Inspectors("3|Ann|Bob|Cid");
-    protected override string Expected => new[] { "Ann", "Bob", "Cid" }[Day / 3 % 3];
+    protected override Dictionary<string, string> Settings => Inspectors($"{Day + 1}|Ann|Bob");
+    protected override string Expected => "Ann";
+}
+
+/// <summary>
+/// Today starts the second period (on the year's first day, the first), whose turn is the second name's.
+/// </summary>
+public class InspectorsAcrossAPeriodBoundaryTests : SecurityInspectorTests
+{
+    protected override Dictionary<string, string> Settings => Inspectors($"{Math.Max(Day, 1)}|Ann|Bob|Cid");
+    protected override string Expected => Day == 0 ? "Ann" : "Bob";
 }
