@@ -5,13 +5,8 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Button
 {
     public enum AbpButtonType
     {
-        Default,
         Primary,
-        Secondary,
-        Success,
-        Danger,
-        Outline_Primary,
-        Outline_Secondary
+        Outline_Primary
     }
 
     [HtmlTargetElement("abp-button")]
