@@ -16,9 +16,9 @@ public class EditPouringOrderRecordQualityViewModel
     public string QualityUserName { get; set; }
     
     /// <summary>
-    /// Only the date is edited, so the time of day can be dropped when the form is posted.
+    /// Edited with its time of day, so the posted value keeps the time of the check.
     /// </summary>
-    [DataType(DataType.Date)]
+    [DataType(DataType.DateTime)]
     [Display(Name = "PouringOrderRecordQualityTime")]
     public DateTime QualityTime { get; set; }
     

@@ -21,10 +21,9 @@ public class EditPouringOrderRecordSecurityViewModel
     public string ComponentNo { get; set; }
     
     /// <summary>
-    /// Only the date is edited here, so the time-of-day part can be lost when the value is posted
-    /// back.
+    /// Edited with its time of day, so the posted value keeps the time of the check.
     /// </summary>
-    [DataType(DataType.Date)]
+    [DataType(DataType.DateTime)]
     [Display(Name = "PouringOrderRecordSecurityTime")]
     public DateTime SecurityTime { get; set; }
     
