@@ -9,7 +9,7 @@ namespace Zalvotia.Ics.Production.Web.Pages.Production.Plans.Monthly.Select;
 /// <summary>
 /// Monthly selection page.
 /// </summary>
-public class InexModel : ProductionPageModel
+public class IndexModel : ProductionPageModel
 {
     /// <summary>
     /// 类型：需要计划/加工计划

@@ -8,7 +8,7 @@ namespace Zalvotia.Ics.Production.Web.Pages.Production.Plans.Daily.Select;
 /// <summary>
 /// Daily selection page.
 /// </summary>
-public class InexModel : ProductionPageModel
+public class IndexModel : ProductionPageModel
 {
     /// <summary>
     /// 类型：需要计划/加工计划

@@ -8,7 +8,7 @@ namespace Zalvotia.Ics.Production.Web.Pages.Production.Plans.Weekly.Select;
 /// <summary>
 /// Weekly selection page; like the list page, it only keeps the "t" query value.
 /// </summary>
-public class InexModel : ProductionPageModel
+public class IndexModel : ProductionPageModel
 {
     /// <summary>
     /// 类型：需要计划/加工计划

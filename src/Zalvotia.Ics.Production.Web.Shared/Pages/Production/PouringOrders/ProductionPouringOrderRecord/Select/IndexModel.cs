@@ -8,7 +8,7 @@ namespace Zalvotia.Ics.Production.Web.Pages.Production.PouringOrders.ProductionP
 /// Page that lists components for selection; it loads no data itself and only records the requested
 /// type.
 /// </summary>
-public class InexModel : ProductionPageModel
+public class IndexModel : ProductionPageModel
 {
     public string Type { get; set; }
 
