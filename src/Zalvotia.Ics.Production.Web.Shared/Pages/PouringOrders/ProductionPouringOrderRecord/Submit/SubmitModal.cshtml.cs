@@ -21,11 +21,11 @@ public class SubmitModalModel : ProductionPageModel
     [BindProperty]
     public CreateProductionPouringOrderRecordViewModel ViewModel { get; set; }
 
-    private readonly IProductionPouringOrderRecordAppService _pouringOrderRcordService;
+    private readonly IProductionPouringOrderRecordAppService _pouringOrderRecordService;
 
-    public SubmitModalModel(IProductionPouringOrderRecordAppService pouringOrderRcordService)
+    public SubmitModalModel(IProductionPouringOrderRecordAppService pouringOrderRecordService)
     {
-        _pouringOrderRcordService = pouringOrderRcordService;
+        _pouringOrderRecordService = pouringOrderRecordService;
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ public class SubmitModalModel : ProductionPageModel
     /// </summary>
     public virtual async Task OnGetAsync()
     {
-        var dto = await _pouringOrderRcordService.GetDefaultAsync(Id);
+        var dto = await _pouringOrderRecordService.GetDefaultAsync(Id);
 
         ViewModel = ObjectMapper.Map<ProductionPouringOrderRecordDto, CreateProductionPouringOrderRecordViewModel>(dto);
     }
@@ -46,7 +46,7 @@ public class SubmitModalModel : ProductionPageModel
     {
         var dto = ObjectMapper.Map<CreateProductionPouringOrderRecordViewModel, CreateProductionPouringOrderRecordDto>(ViewModel);
 
-        await _pouringOrderRcordService.CreateAsync(dto);
+        await _pouringOrderRecordService.CreateAsync(dto);
 
         return NoContent();
     }

@@ -60,8 +60,8 @@ public class CreateModalModel : ProductionPageModel
     public virtual async Task<IActionResult> OnPostAsync()
     {
         // Needs a mapping from the create view model to the create DTO.
-        var mapViewModelToDtoModel = ObjectMapper.Map<CreateProductionComponentViewModel, CreateProductionComponentDto>(ViewModel);
-        await _service.CreateAsync(mapViewModelToDtoModel);
+        var dto = ObjectMapper.Map<CreateProductionComponentViewModel, CreateProductionComponentDto>(ViewModel);
+        await _service.CreateAsync(dto);
         
         return NoContent();
     }

@@ -40,8 +40,8 @@ public class EditModalModel : ProductionPageModel
 
     public virtual async Task<IActionResult> OnPostAsync()
     {
-        var mapViewModelToDtoModel = ObjectMapper.Map<EditProductionComponentViewModel, UpdateProductionComponentDto>(ViewModel);
-        await _service.UpdateAsync(Id, mapViewModelToDtoModel);
+        var dto = ObjectMapper.Map<EditProductionComponentViewModel, UpdateProductionComponentDto>(ViewModel);
+        await _service.UpdateAsync(Id, dto);
         
         return NoContent();
     }

@@ -27,8 +27,8 @@ public class CreateModalModel : ProductionPageModel
     {
         // Needs a mapping from this view model to the create/update DTO, or this call fails at run
         // time.
-        var mapViewModelToDtoModel = ObjectMapper.Map<CreateEditProductionInspectionViewModel, CreateUpdateProductionInspectionDto>(ViewModel);
-        await _service.CreateAsync(mapViewModelToDtoModel);
+        var dto = ObjectMapper.Map<CreateEditProductionInspectionViewModel, CreateUpdateProductionInspectionDto>(ViewModel);
+        await _service.CreateAsync(dto);
         
         // Returns 204 with no body; the caller only needs the success status.
         return NoContent();

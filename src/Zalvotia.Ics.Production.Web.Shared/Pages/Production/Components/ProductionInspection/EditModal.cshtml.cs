@@ -39,8 +39,8 @@ public class EditModalModel : ProductionPageModel
 
     public virtual async Task<IActionResult> OnPostAsync()
     {
-        var mapViewModelToDtoModel = ObjectMapper.Map<CreateEditProductionInspectionViewModel, CreateUpdateProductionInspectionDto>(ViewModel);
-        await _service.UpdateAsync(Id, mapViewModelToDtoModel);
+        var dto = ObjectMapper.Map<CreateEditProductionInspectionViewModel, CreateUpdateProductionInspectionDto>(ViewModel);
+        await _service.UpdateAsync(Id, dto);
         
         return NoContent();
     }

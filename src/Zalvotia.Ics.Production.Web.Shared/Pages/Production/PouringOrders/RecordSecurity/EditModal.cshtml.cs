@@ -71,18 +71,18 @@ namespace Zalvotia.Ics.Production.Web.Pages.Production.PouringOrders.RecordSecur
                     var autoSecurityUserName = await _settingProvider.GetOrNullAsync("Production.DefAutoSecurityUserName");
                     if (!string.IsNullOrEmpty(autoSecurityUserName))
                     {
-                        var tmpUserName = autoSecurityUserName.Split('|');
+                        var settingParts = autoSecurityUserName.Split('|');
                         // A non-numeric first part, or a zero day count when more than one name is
                         // listed, throws here.
-                        var dayCount = Convert.ToInt32(tmpUserName[0]);
-                        var usernames = tmpUserName.Skip(1).ToArray();
+                        var dayCount = Convert.ToInt32(settingParts[0]);
+                        var usernames = settingParts.Skip(1).ToArray();
                         
                         // Turns change at whole periods: with "7|A|B", days 0-6 of the year give A,
                         // days 7-13 give B. A single name always gives index 0.
-                        var value = usernames.Length > 1 ? ((int)((DateTime.Today - new DateTime(DateTime.Today.Year, 1, 1)).TotalDays / dayCount) % usernames.Length) : 0;
+                        var index = usernames.Length > 1 ? ((int)((DateTime.Today - new DateTime(DateTime.Today.Year, 1, 1)).TotalDays / dayCount) % usernames.Length) : 0;
                         // If the setting holds only a day count, usernames is empty, and this
                         // index throws.
-                        ViewModel.SecurityUserName = usernames[value];
+                        ViewModel.SecurityUserName = usernames[index];
                     }
                     else
                     {

@@ -42,7 +42,7 @@ public class DetailModalModel : ProductionPageModel
         ViewModel = await _service.GetAsync(Id);
 
         // Details are fetched by the parent record Id and copied into a list for the view.
-        var item = await _reboundRecordDetailAppService.GetAllListAsync(Id);
-        Details = item.Items.ToList();
+        var details = await _reboundRecordDetailAppService.GetAllListAsync(Id);
+        Details = details.Items.ToList();
     }
 }
